@@ -1,0 +1,72 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+public class RevivalHandler : MonoBehaviour {
+    public GameObject PanelNotAvailable;
+    // Use this for initialization
+    void Start () {
+	
+	}
+    /// <summary>
+    /// Every branch ends in a revive, so players revive even with no ad ready.
+    /// </summary>
+    public void OnRevive()
+    {
+        OziAnalyticsManager.reportGeneralEvent("Watch Video Clicked Character number: " + "On Revival Add");
+        if (ConsoliAds.Instance.IsRewardedVideoAvailable(AdPosition.AP_Onrevivel_Reward))
+        {
+            ConsoliAds.Instance.ShowRewardedVideo(AdPosition.AP_Onrevivel_Reward);
+            // Reloads this slot so a video can be ready for the next revive.
+            ConsoliAds.Instance.LoadRewarded(AdPosition.AP_Onrevivel_Reward);
+            Revive();
+        }
+        else if (ConsoliAds.Instance.IsRewardedVideoAvailable(AdPosition.AP_Ondeath_Reward))
+        {
+            ConsoliAds.Instance.ShowRewardedVideo(AdPosition.AP_Ondeath_Reward);
+            Revive();
+            ConsoliAds.Instance.LoadRewarded(AdPosition.AP_Ondeath_Reward);
+        }
+        else
+        {
+            ConsoliAds.Instance.ShowInterstitial(AdPosition.AP_Interstitial_Home);
+            Revive();
+        }
+         // The parent must have at least five children; index 4 is also used in Revive.
+         Debug.Log("Game Object Name : " + gameObject.transform.parent.transform.GetChild(4).gameObject);
+    }
+    void Revive()
+    {
+        if (GlobalGameDataManager.gameMode == GameModes.GameMode_Tag)
+        {
+            int _currentPlayer = GameTagManager._instance.currentPlayer;
+            GameObject temp = GameTagManager._instance.player[_currentPlayer];
+            // The clone takes the fallen fighter's pose and gets full HP.
+            GameObject newTemp = Instantiate(temp, temp.transform.position,temp.transform.rotation) as GameObject;
+            newTemp.GetComponent<HealthSystem>().CurrentHp = newTemp.GetComponent<HealthSystem>().MaxHp;
+            temp.SetActive(false);
+
+            // Stores the clone so GameTagManager drives it instead of the hidden original.
+            GameTagManager._instance.player[_currentPlayer] = newTemp;
+            Time.timeScale = 1;
+            gameObject.transform.parent.transform.GetChild(0).gameObject.SetActive(true);
+            gameObject.transform.parent.transform.GetChild(4).gameObject.SetActive(true);
+        }
+        else
+        {
+            // Only active objects are found, so later revives skip hidden originals.
+            GameObject temp = GameObject.FindGameObjectWithTag("Player");
+            GameObject newTemp = Instantiate(temp, temp.transform.position, temp.transform.rotation) as GameObject;
+            temp.SetActive(false);
+            newTemp.GetComponent<HealthSystem>().CurrentHp = newTemp.GetComponent<HealthSystem>().MaxHp;
+            Time.timeScale = 1;
+            gameObject.transform.parent.transform.GetChild(0).gameObject.SetActive(true);
+            gameObject.transform.parent.transform.GetChild(4).gameObject.SetActive(true);
+        }
+
+        gameObject.SetActive(false);
+
+    }
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

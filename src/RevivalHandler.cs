@@ -11,7 +11,7 @@ public class RevivalHandler : MonoBehaviour {
     /// </summary>
     public void OnRevive()
     {
-        OziAnalyticsManager.reportGeneralEvent("Watch Video Clicked Character number: " + "On Revival Add");
+        LanletraAnalyticsManager.reportGeneralEvent("Watch Video Clicked Character number: " + "On Revival Add");
         if (ConsoliAds.Instance.IsRewardedVideoAvailable(AdPosition.AP_Onrevivel_Reward))
         {
             ConsoliAds.Instance.ShowRewardedVideo(AdPosition.AP_Onrevivel_Reward);
@@ -35,7 +35,7 @@ public class RevivalHandler : MonoBehaviour {
     }
     void Revive()
     {
-        if (GlobalGameDataManager.gameMode == GameModes.GameMode_Tag)
+        if (GlobalGameDataManager.gameMode == GameMode.TagMode)
         {
             int _currentPlayer = GameTagManager._instance.currentPlayer;
             GameObject temp = GameTagManager._instance.player[_currentPlayer];

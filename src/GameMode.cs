@@ -1,0 +1,5 @@
+public enum GameMode {
+	OneOnOne,
+	TagMode,
+	RoyalRumble
+}

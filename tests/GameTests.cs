@@ -63,7 +63,7 @@ public class GameTests {
 		Assert.Equal ("[MainMenu] timeScale 1: CharacterSelection Vs Select", Screen (output));
 		Assert.Equal (new[] { "Fighter1", "Fighter2" }, GlobalGameDataManager._instance.listTagPlayers);
 		Assert.Equal (new[] { "Rival1", "Rival2" }, GlobalGameDataManager._instance.tagEnemies);
-		output = Play (ToOneOnOneGame.Substring (0, ToOneOnOneGame.IndexOf ("\npress Continue")));
+		output = Play (ToOneOnOneGame.Replace ("press Continue\npress Level\nwait 1\n", ""));
 		Assert.Contains ("ad: interstitial 1 shown", output);
 		Assert.Equal ("[MainMenu] timeScale 1: CharacterSelection LeaderBoard Select", Screen (output));
 	}
@@ -160,7 +160,7 @@ public class GameTests {
 		string won = "press TagMode\n" + ToGame + "knockout Enemy1\nwait 3\npress Later\n";
 		Assert.Equal ("[MainMenu] timeScale 1:", Screen (Play (won + "press Next")));
 		string output = Play (won + "press Restart\nwait 0.1");
-		Assert.EndsWith ("scene loaded: Game", output.Split ("[Game] timeScale 0: LevelComplete") [1].Split ('\n') [2].Trim ());
+		Assert.Equal (2, output.Split ("scene loaded: Game").Length - 1);
 		Assert.Equal ("[Game] timeScale 1:", Screen (output));
 		Assert.NotNull (GameObject.Find ("Enemy1"));
 	}

@@ -358,9 +358,10 @@ public class CharacterSelection : MonoBehaviour {
 	void Update()
 	{
 		if (startLerping) {
-			// Eases toward a field of view of 60. At 40 with deltaTime 0.02, t is 0.004 and val
-			// becomes 40.08.
+			// Eases the camera toward a field of view of 60. At 40 with deltaTime 0.02, t is 0.004
+			// and the field of view becomes 40.08.
 			val = Mathf.Lerp (Camera.main.fieldOfView, 60, 0.2f * Time.deltaTime);
+			Camera.main.fieldOfView = val;
 		}
 	}
 

@@ -109,7 +109,9 @@ public static class Program {
 	}
 
 	static void BuildMainMenu (GameObject canvas) {
-		Obj ("Main Camera", null).AddComponent<Camera> ().gameObject.tag = "MainCamera";
+		Camera camera = Obj ("Main Camera", null).AddComponent<Camera> ();
+		camera.gameObject.tag = "MainCamera";
+		camera.fieldOfView = 40;
 		for (int i = 0; i < 3; i++) {
 			int mode = i;
 			Button (((GameMode)mode).ToString (), null, () => {
@@ -129,7 +131,7 @@ public static class Program {
 		Button ("Continue", menu.panels [2], ui.OnContinue);
 
 		CharacterSelection player = Side (selection, "Fighter", true);
-		CharacterSelection rival = Side (menu.panels [0], "Rival", false);
+		CharacterSelection rival = Side (selection, "Rival", false);
 		Image[] faces = new Image[4];
 		string[] faceNames = { "Player1", "Player2", "Opponent1", "Opponent2" };
 		for (int i = 0; i < 4; i++) faces [i] = Obj (faceNames [i], selection, false).AddComponent<Image> ();

@@ -31,35 +31,35 @@ public class RevivalHandler : MonoBehaviour {
             Revive();
         }
          // The parent must have at least five children; index 4 is also used in Revive.
-         Debug.Log("Game Object Name : " + gameObject.transform.parent.transform.GetChild(4).gameObject);
+         Debug.Log("Game Object Name : " + transform.parent.GetChild(4).gameObject);
     }
     void Revive()
     {
         if (GlobalGameDataManager.gameMode == GameMode.TagMode)
         {
             int _currentPlayer = GameTagManager._instance.currentPlayer;
-            GameObject temp = GameTagManager._instance.player[_currentPlayer];
+            GameObject fallen = GameTagManager._instance.player[_currentPlayer];
             // The clone takes the fallen fighter's pose and gets full HP.
-            GameObject newTemp = Instantiate(temp, temp.transform.position,temp.transform.rotation) as GameObject;
-            newTemp.GetComponent<HealthSystem>().CurrentHp = newTemp.GetComponent<HealthSystem>().MaxHp;
-            temp.SetActive(false);
+            GameObject revived = Instantiate(fallen, fallen.transform.position,fallen.transform.rotation);
+            revived.GetComponent<HealthSystem>().CurrentHp = revived.GetComponent<HealthSystem>().MaxHp;
+            fallen.SetActive(false);
 
             // Stores the clone so GameTagManager drives it instead of the hidden original.
-            GameTagManager._instance.player[_currentPlayer] = newTemp;
+            GameTagManager._instance.player[_currentPlayer] = revived;
             Time.timeScale = 1;
-            gameObject.transform.parent.transform.GetChild(0).gameObject.SetActive(true);
-            gameObject.transform.parent.transform.GetChild(4).gameObject.SetActive(true);
+            transform.parent.GetChild(0).gameObject.SetActive(true);
+            transform.parent.GetChild(4).gameObject.SetActive(true);
         }
         else
         {
             // Only active objects are found, so later revives skip hidden originals.
-            GameObject temp = GameObject.FindGameObjectWithTag("Player");
-            GameObject newTemp = Instantiate(temp, temp.transform.position, temp.transform.rotation) as GameObject;
-            temp.SetActive(false);
-            newTemp.GetComponent<HealthSystem>().CurrentHp = newTemp.GetComponent<HealthSystem>().MaxHp;
+            GameObject fallen = GameObject.FindGameObjectWithTag("Player");
+            GameObject revived = Instantiate(fallen, fallen.transform.position, fallen.transform.rotation);
+            fallen.SetActive(false);
+            revived.GetComponent<HealthSystem>().CurrentHp = revived.GetComponent<HealthSystem>().MaxHp;
             Time.timeScale = 1;
-            gameObject.transform.parent.transform.GetChild(0).gameObject.SetActive(true);
-            gameObject.transform.parent.transform.GetChild(4).gameObject.SetActive(true);
+            transform.parent.GetChild(0).gameObject.SetActive(true);
+            transform.parent.GetChild(4).gameObject.SetActive(true);
         }
 
         gameObject.SetActive(false);

@@ -16,29 +16,17 @@ public class UnLockCharacter : MonoBehaviour {
         else
         {
             // Keyed by this object's name; a missing key reads 0, meaning locked.
-            int temp = PlayerPrefs.GetInt(this.gameObject.name);
-
-
-            if (temp == 0)
-                unlocked = false;
-            else
-                unlocked = true;
+            unlocked = PlayerPrefs.GetInt(this.gameObject.name) != 0;
         }
     }
 	public void UnlockCharacter()
     {
         if (pakaUnlocked)
             return;
-        int temp = PlayerPrefs.GetInt(this.gameObject.name);
-
-        if (temp != 1)
+        if (PlayerPrefs.GetInt(this.gameObject.name) != 1)
         {
             PlayerPrefs.SetInt(this.gameObject.name, 1);
-            temp = 1;
-            if (temp == 0) 
-                unlocked = false;
-            else
-                unlocked = true;
+            unlocked = true;
         }
     }
 }

@@ -168,7 +168,6 @@ public class CharacterSelection : MonoBehaviour {
 	public void OnPrevious()
 	{
 		SoundManager._instance.playSingleAudio (0);
-		int temp = currentCharacter;
 		// Wraps back: index 0 goes to the last fighter, 3 of 4.
 		currentCharacter = currentCharacter >0 ?  currentCharacter - 1 : tempPlayer.Count-1;
 
@@ -199,8 +198,8 @@ public class CharacterSelection : MonoBehaviour {
 			// Capped at two picks; further presses only play the sound.
 			if (players.Count < 2) {
 				players.Add (currentCharacter);
-				names.Add (tempPlayer [currentCharacter].gameObject.name);
-				GlobalGameDataManager._instance.listTagPlayers.Add (tempPlayer [currentCharacter].gameObject.name);
+				names.Add (tempPlayer [currentCharacter].name);
+				GlobalGameDataManager._instance.listTagPlayers.Add (tempPlayer [currentCharacter].name);
 
 				GameObject character = Instantiate (tempPlayer [currentCharacter], positions [positionIndex].position, positions [positionIndex].rotation);
 				character.SetActive (true);
@@ -236,7 +235,7 @@ public class CharacterSelection : MonoBehaviour {
 
 		else {
 			SoundManager._instance.playSingleAudio (0);
-			GameObject character = Instantiate (tempPlayer [currentCharacter], positions [positionIndex].position, positions [positionIndex].rotation);
+			Instantiate (tempPlayer [currentCharacter], positions [positionIndex].position, positions [positionIndex].rotation);
 		
 			if (GlobalGameDataManager.gameMode == GameMode.RoyalRumble) {
 				Debug.Log ("In Royal22");
@@ -284,7 +283,6 @@ public class CharacterSelection : MonoBehaviour {
 	public void OnPreviousOpponent()
 	{
 		SoundManager._instance.playSingleAudio (0);
-		int temp = opponentPlayer;
 		opponentPlayer = opponentPlayer >0 ?  opponentPlayer - 1 : tempEnemy.Count-1;
 
 		ResetAllOpponent ();
@@ -301,8 +299,8 @@ public class CharacterSelection : MonoBehaviour {
 		if (GlobalGameDataManager.gameMode == GameMode.OneOnOne) {
 			if (enemies.Count < 2) {
 				enemies.Add (opponentPlayer);
-				enemiesNames.Add (tempEnemy [opponentPlayer].gameObject.name);
-				GlobalGameDataManager._instance.tagEnemies.Add (tempEnemy [opponentPlayer].gameObject.name);
+				enemiesNames.Add (tempEnemy [opponentPlayer].name);
+				GlobalGameDataManager._instance.tagEnemies.Add (tempEnemy [opponentPlayer].name);
 
 				GameObject character = Instantiate (tempEnemy [opponentPlayer], enemiesPosition [positionIndex].position, enemiesPosition [positionIndex].rotation);
 				character.SetActive (true);
@@ -335,7 +333,7 @@ public class CharacterSelection : MonoBehaviour {
 			startLerping = true;
 			SoundManager._instance.playSingleAudio (0);
 			MainMenu._instance.TurnOnUi (MainUIName.Vs);
-			GameObject character = Instantiate (tempEnemy [opponentPlayer], enemiesPosition [positionIndex].position, enemiesPosition [positionIndex].rotation);
+			Instantiate (tempEnemy [opponentPlayer], enemiesPosition [positionIndex].position, enemiesPosition [positionIndex].rotation);
 			GlobalGameDataManager._instance.OponentPlayer = opponentPlayer;
 		
 			Invoke ("StartGame", 2);
@@ -367,9 +365,8 @@ public class CharacterSelection : MonoBehaviour {
 
 	public void ShowNewPanel()
 	{
-		int temp = currentCharacter;
 		newPanel.SetActive (true);
-		img.sprite = sprite [temp];
+		img.sprite = sprite [currentCharacter];
 
 	}
 
@@ -381,7 +378,6 @@ public class CharacterSelection : MonoBehaviour {
 	public void WatchVideo()
 	{
 		newPanel.SetActive (false);
-		int temp = currentCharacter;
 		LanletraAnalyticsManager.reportGeneralEvent("Watch Video Clicked Character number: " + currentCharacter);
 
 		// Placement 5 is tried first, then 6, then an interstitial. Every branch unlocks the

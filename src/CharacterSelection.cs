@@ -380,20 +380,20 @@ public class CharacterSelection : MonoBehaviour {
 		newPanel.SetActive (false);
 		LanletraAnalyticsManager.reportGeneralEvent("Watch Video Clicked Character number: " + currentCharacter);
 
-		// Placement 5 is tried first, then 6, then an interstitial. Every branch unlocks the
-		// current fighter and refreshes the buttons.
-		if (ConsoliAds.Instance.IsRewardedVideoAvailable (5)) {
+		// The revive reward placement is tried first, then the death reward one, then an interstitial.
+		// Every branch unlocks the current fighter and refreshes the buttons.
+		if (ConsoliAds.Instance.IsRewardedVideoAvailable (AdPosition.AP_Onrevivel_Reward)) {
 			
-			ConsoliAds.Instance.ShowRewardedVideo (5);
-			ConsoliAds.Instance.LoadRewarded (5);
+			ConsoliAds.Instance.ShowRewardedVideo (AdPosition.AP_Onrevivel_Reward);
+			ConsoliAds.Instance.LoadRewarded (AdPosition.AP_Onrevivel_Reward);
 			tempPlayer[currentCharacter].GetComponent<UnLockCharacter>().UnlockCharacter();
 			EnableCharacter ();
 		}
 
-		else if(ConsoliAds.Instance.IsRewardedVideoAvailable (6) ) {
+		else if(ConsoliAds.Instance.IsRewardedVideoAvailable (AdPosition.AP_Ondeath_Reward) ) {
 		
-			ConsoliAds.Instance.ShowRewardedVideo (6);
-			ConsoliAds.Instance.LoadRewarded (6);
+			ConsoliAds.Instance.ShowRewardedVideo (AdPosition.AP_Ondeath_Reward);
+			ConsoliAds.Instance.LoadRewarded (AdPosition.AP_Ondeath_Reward);
 			tempPlayer[currentCharacter].GetComponent<UnLockCharacter>().UnlockCharacter();
 			EnableCharacter ();
 

@@ -13,8 +13,8 @@ public class UIManager : MonoBehaviour {
 		// zero, so it is reset here.
 		Time.timeScale = 1;
 		DisableAllScreens();
-		ConsoliAds.Instance.LoadRewarded(5);
-		ConsoliAds.Instance.LoadRewarded(6);
+		ConsoliAds.Instance.LoadRewarded(AdPosition.AP_Onrevivel_Reward);
+		ConsoliAds.Instance.LoadRewarded(AdPosition.AP_Ondeath_Reward);
 	}
 
 	public void PlayGame()

@@ -21,12 +21,12 @@ public class LocalGameManager : MonoBehaviour
         // player.
         for(int i = 0 ; i < obj.Length; i++)
         {
-            obj[i].gameObject.GetComponent<EnemyAI>().target = null;
+            obj[i].GetComponent<EnemyAI>().target = null;
         }
 
         if (obj.Length > 0 && Player != null)
         {
-            obj[0].gameObject.GetComponent<EnemyAI>().target = Player.gameObject;
+            obj[0].GetComponent<EnemyAI>().target = Player;
         }
     }
 }

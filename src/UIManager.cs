@@ -57,15 +57,15 @@ public class UIManager : MonoBehaviour {
 		{
 			DisableAllScreens();
 		}
-		GameObject temp = null;
+		GameObject menuObject = null;
 		// With duplicate names the last match wins. An unknown name shows nothing and only logs.
 		foreach (UI_Screen menu in UIMenus){
 			if(menu.UI_Name == name){
-				temp = menu.UI_Gameobject;
+				menuObject = menu.UI_Gameobject;
 			}
 		}
-		if(temp != null){
-			temp.SetActive(true);
+		if(menuObject != null){
+			menuObject.SetActive(true);
 		}else{
 			Debug.Log("no menu found with name: " + name );
 		}	
@@ -141,9 +141,9 @@ public class UIManager : MonoBehaviour {
 	{
 		if(GlobalGameDataManager.gameMode==GameMode.RoyalRumble)	
 		{
-			GameObject[] AllPlayers = GameObject.FindGameObjectsWithTag("Enemy");
+			GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
 			// In Royal Rumble the match ends only when exactly one object tagged Enemy is left.
-			if(AllPlayers.Length==1)
+			if(enemies.Length==1)
 			{
 				// Cancel first so only one results call is ever pending, even if this handler
 				// fires again within the three seconds.
